@@ -14,11 +14,11 @@ namespace WingSALD_II.JMEUtility
     /// </summary>
     public class JulaboMELogUtility
     {
-        private static readonly JulaboMELogUtility _instance = new JulaboMELogUtility();
         protected const string CELL_TEMP_FILENAME = @"\CELL_TEMP.CSV";
         private static IJulaboMESpec Spec = null;
         private static string AppPath = string.Empty;
         private static string _logFilePath = null;
+        private static readonly JulaboMELogUtility _instance = new JulaboMELogUtility();
         private bool Loaded = false;
 
         public static JulaboMELogUtility Instance
