@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using WingSALD_II.JMEUtility;
 using Xunit;
 
 namespace WingSALD_II.JMEUtility.Tests

@@ -1,4 +1,3 @@
-using WingSALD_II.JMEUtility;
 using Xunit;
 
 namespace WingSALD_II.JMEUtility.Tests
