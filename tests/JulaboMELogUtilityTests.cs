@@ -1,7 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
 using Xunit;
 
 namespace WingSALD_II.JMEUtility.Tests
@@ -54,18 +54,18 @@ namespace WingSALD_II.JMEUtility.Tests
         [Fact]
         public void LogsBesideTheExecutableWhenNoSpecIsSet()
         {
-            JulaboMELogUtility.SetSettingsSpec(null);
-            string path = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "CELL_TEMP.CSV");
-            File.Delete(path);
-            try
+            // The example, a caller that sets no spec, is copied into the temp folder and run there.
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string name in new[] { "Example.exe", "JMEUtility.dll" })
             {
-                Assert.True(JulaboMELogUtility.LogOutputTempratureCell(25.5, Date, 25));
-                Assert.Equal(Line, File.ReadAllText(path, Encoding.Unicode));
+                File.Copy(Path.Combine(bin, name), Path.Combine(Dir, name));
             }
-            finally
-            {
-                File.Delete(path);
-            }
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "Example.exe") + "\" 25.5 25 3") { UseShellExecute = false };
+            Process.Start(start).WaitForExit();
+
+            string[] lines = File.ReadAllText(Path.Combine(Dir, "CELL_TEMP.CSV"), Encoding.Unicode).Split('\n');
+            Assert.Equal(2, lines.Length);
+            Assert.EndsWith("\t25.5\t25\r", lines[0]);
         }
 
         [Fact]
