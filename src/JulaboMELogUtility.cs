@@ -118,7 +118,7 @@ namespace WingSALD_II.JMEUtility
                         string LogFileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(LogFileName);
                         // Matches earlier rolled files such as CELL_TEMP.3.CSV to find the highest
                         // sequence number in use.
-                        string[] LogFiles = Directory.GetFiles(LogDir, LogFileNameWithoutExtension + ".*.CSV");
+                        string[] LogFiles = Directory.GetFiles(LogDir, LogFileNameWithoutExtension + ".*" + System.IO.Path.GetExtension(LogFileName));
                         foreach (string LogFile in LogFiles)
                         {
                             string FileName_WithoutExtension = System.IO.Path.GetFileNameWithoutExtension(LogFile);

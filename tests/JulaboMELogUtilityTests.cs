@@ -98,6 +98,16 @@ namespace WingSALD_II.JMEUtility.Tests
 
             Assert.Equal(10485760 + 2 * Line.Length, new FileInfo(path).Length);
             Assert.Equal(5, Directory.GetFiles(Dir).Length);
+
+            // A log under another extension keeps it, and rolls over again to the next number.
+            string other = UseLog("TEMP.log");
+            for (int n = 1; n <= 2; n++)
+            {
+                File.WriteAllBytes(other, new byte[10485761]);
+
+                Assert.True(JulaboMELogUtility.LogOutputTempratureCell(25.5, Date, 25));
+                Assert.True(File.Exists(Path.Combine(Dir, "TEMP." + n + ".log")));
+            }
         }
     }
 }
