@@ -174,6 +174,9 @@ namespace WingSALD_II.JMEUtility
                                                 , TimezoneExt
 );
                 sw.Write(s);
+                // The line is only written out when the writer closes, so it closes here, where a
+                // failed write such as a full disk answers false.
+                sw.Close();
             }
             catch (Exception)
             {
@@ -181,8 +184,8 @@ namespace WingSALD_II.JMEUtility
                 ret = false;
             }
 
-            // Closed outside the try so handles are released on both the success and failure
-            // paths.
+            // Closed outside the try too so handles are released on the failure paths; on
+            // success they are already closed and these calls do nothing.
             if (sw != null) sw.Close();
             if (fs != null) fs.Close();
 
